@@ -39,7 +39,7 @@ public class FurtuneWheelAdOffer : MonoBehaviour
 
     public void CheckVideoAvailability()
     {
-      
+        VideoAds.Instance.CheckVideoAvailability(OnFreeFurtuneWheelAdAvailable);
     }
 
     /// <summary>

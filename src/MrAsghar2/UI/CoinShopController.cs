@@ -99,12 +99,12 @@ namespace MrAsghar2.UI
 
 		private void Start()
 		{
-			// The timed reward is checked before GiveReward subscribes, so a reward raised during
-			// this call reaches only handlers that were already attached.
-			KeylidTalayi.Keylid.GiveRewardConsideringTime();
 			// Subscribed on every Start and never removed, so a destroyed controller stays
 			// referenced by the reward event.
 			KeylidTalayi.Keylid.OnReward += GiveReward;
+			// GiveReward subscribes before the timed reward is checked, so a reward due at start
+			// reaches it.
+			KeylidTalayi.Keylid.GiveRewardConsideringTime();
 			openPanelButton_1.onClick.AddListener(Open);
 			openPanelButton_2.onClick.AddListener(Open);
 			closePanelButton.onClick.AddListener(Close);

@@ -1,0 +1,8 @@
+namespace MrAsghar2.WeaponSystem
+{
+    public enum WeaponSpeedType
+    {
+        Slow,
+        Fast
+    }
+}

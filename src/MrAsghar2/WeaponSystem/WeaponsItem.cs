@@ -1,0 +1,11 @@
+namespace MrAsghar2.WeaponSystem
+{
+    /// <summary>
+    /// The weapon models; each has one Weapon asset under Resources/Weapons.
+    /// </summary>
+    public enum WeaponsItem
+    {
+        Pistol,
+        Shotgun
+    }
+}
