@@ -53,10 +53,14 @@ public static class SceneBuilder
         return audio;
     }
 
-    public static void Frames(float seconds, float frameLength = 0.1f)
+    /// <summary>
+    /// Runs frames of 0.1 s for the given time.
+    /// </summary>
+    public static void Frames(float seconds)
     {
-        for (int frame = 0; frame < Math.Round(seconds / frameLength); frame++)
-            Engine.Frame(frameLength);
+        int frames = (int)Math.Round(seconds / 0.1f);
+        for (int frame = 0; frame < frames; frame++)
+            Engine.Frame(0.1f);
     }
 
     public static void Click(Button button)
