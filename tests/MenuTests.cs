@@ -171,6 +171,9 @@ public class MenuTests : SceneTest
     [Fact]
     public void ShopStartGrantsThreeHundredCoinsForEachWholeDaySinceTheRewardTime()
     {
+        // The shop of a menu loaded before is gone and grants nothing.
+        Shop(SceneBuilder.Make<MrAsgharContext>("context"));
+        SceneManager.LoadScene("MainMenu");
         PlayerPrefs.SetString(Keylid.rewardTimeKey, DateTime.UtcNow.AddDays(-3.5).Ticks.ToString());
         Shop(SceneBuilder.Make<MrAsgharContext>("context"));
         Assert.Equal(900, PlayerPrefs.GetInt("coin"));

@@ -24,7 +24,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal static List<GameObject> all = new List<GameObject>();
-        readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new List<Component>();
 
         public string tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
@@ -225,10 +225,19 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Ends every object, coroutine and pending call of the scene, as a scene load does.
+        /// Ends every object, coroutine and pending call of the scene, as a scene load does: active
+        /// behaviours get OnDisable, and every woken one OnDestroy.
         /// </summary>
         internal static void Clear()
         {
+            foreach (var gameObject in GameObject.all.ToArray())
+                foreach (var component in gameObject.components.ToArray())
+                {
+                    if (gameObject.activeSelf)
+                        Disable(component);
+                    if (component is MonoBehaviour behaviour && behaviour.awoken)
+                        Call(behaviour, "OnDestroy");
+                }
             GameObject.all.Clear();
             starting.Clear();
             routines.Clear();

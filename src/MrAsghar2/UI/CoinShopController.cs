@@ -97,10 +97,14 @@ namespace MrAsghar2.UI
 			MainMenuUIContext.instance.mainMenuHUDManager.RefreshCoinCount();
 		}
 
+		private void OnDestroy()
+		{
+			KeylidTalayi.Keylid.OnReward -= GiveReward;
+		}
+
 		private void Start()
 		{
-			// Subscribed on every Start and never removed, so a destroyed controller stays
-			// referenced by the reward event.
+			// Subscribed on every Start and removed in OnDestroy, so only a live controller is rewarded.
 			KeylidTalayi.Keylid.OnReward += GiveReward;
 			// GiveReward subscribes before the timed reward is checked, so a reward due at start
 			// reaches it.
