@@ -50,9 +50,9 @@ namespace MrAsghar2.UI
 		public GameObject starTwo;
 		public GameObject starThree;
 
-		private const string _StartOne = "StarOne";
-		private const string _StartTwo = "StarTwo";
-		private const string _StartThree = "StarThree";
+		private const string _StarOne = "StarOne";
+		private const string _StarTwo = "StarTwo";
+		private const string _StarThree = "StarThree";
 
 		private Button mapButton;
 		private Button retryButton;
@@ -171,39 +171,39 @@ namespace MrAsghar2.UI
 				case StarCount.One:
 					Sky.Audio.AudioContext2D.Instance.PlaySFX("RareUI", 2);
 					starOne.SetActive(true);
-					anim.SetTrigger(_StartOne);
+					anim.SetTrigger(_StarOne);
 					break;
 
 				case StarCount.Two:
 					Sky.Audio.AudioContext2D.Instance.PlaySFX("RareUI", 2);
 					starOne.SetActive(true);
 					starOne.transform.SetAsLastSibling();
-					anim.SetTrigger(_StartOne);
+					anim.SetTrigger(_StarOne);
 					yield return new WaitForSeconds(0.35f);
 
 					Sky.Audio.AudioContext2D.Instance.PlaySFX("RareUI", 3);
 					starTwo.SetActive(true);
 					starTwo.transform.SetAsLastSibling();
-					anim.SetTrigger(_StartTwo);
+					anim.SetTrigger(_StarTwo);
 					break;
 
 				case StarCount.Three:
 					Sky.Audio.AudioContext2D.Instance.PlaySFX("RareUI", 2);
 					starOne.SetActive(true);
 					starOne.transform.SetAsLastSibling();
-					anim.SetTrigger(_StartOne);
+					anim.SetTrigger(_StarOne);
 					yield return new WaitForSeconds(0.35f);
 
 					Sky.Audio.AudioContext2D.Instance.PlaySFX("RareUI", 3);
 					starTwo.SetActive(true);
 					starTwo.transform.SetAsLastSibling();
-					anim.SetTrigger(_StartTwo);
+					anim.SetTrigger(_StarTwo);
 					yield return new WaitForSeconds(0.35f);
 
 					Sky.Audio.AudioContext2D.Instance.PlaySFX("RareUI", 4);
 					starThree.SetActive(true);
 					starThree.transform.SetAsLastSibling();
-					anim.SetTrigger(_StartThree);
+					anim.SetTrigger(_StarThree);
 					break;
 			}
 
