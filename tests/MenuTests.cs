@@ -109,9 +109,9 @@ public class MenuTests : SceneTest
     public void SavedCoinsAreReadBackAtANewStartAndShownInTheHud()
     {
         var context = SceneBuilder.Make<MrAsgharContext>("context");
-        context.playerPropertyService.AddItValue("coin", 250);
-        context.saveLoadService.SaveProperty("coin", context.playerPropertyService.GetItValue("coin"));
-        context.playerPropertyService.AddItValue("coin", 5);
+        context.playerPropertyService.AddIntValue("coin", 250);
+        context.saveLoadService.SaveProperty("coin", context.playerPropertyService.GetIntValue("coin"));
+        context.playerPropertyService.AddIntValue("coin", 5);
 
         SceneManager.LoadScene("MainMenu");
         var menu = SceneBuilder.Make<MainMenuUIContext>("menu", SceneBuilder.Make<MrAsgharContext>("context"));
@@ -156,8 +156,8 @@ public class MenuTests : SceneTest
 
         SceneBuilder.Click(shop.largeCoinPackButton);
         SceneBuilder.Click(shop.normalChancePackButton);
-        Assert.Equal(0, context.playerPropertyService.GetItValue("coin"));
-        Assert.Equal(0, context.playerPropertyService.GetItValue("chancePack"));
+        Assert.Equal(0, context.playerPropertyService.GetIntValue("coin"));
+        Assert.Equal(0, context.playerPropertyService.GetIntValue("chancePack"));
 
         InAppPurchases.Instance.paid = true;
         SceneBuilder.Click(shop.largeCoinPackButton);

@@ -10,15 +10,15 @@ namespace MrAsghar2
 	{
 		private Dictionary<string, int> values = new Dictionary<string, int>();
 
-		public int GetItValue(string key, int defaultValue = 0)
+		public int GetIntValue(string key, int defaultValue = 0)
 		{
 			int value;
 			return values.TryGetValue(key, out value) ? value : PlayerPrefs.GetInt(key, defaultValue);
 		}
 
-		public void AddItValue(string key, int amount)
+		public void AddIntValue(string key, int amount)
 		{
-			values[key] = GetItValue(key) + amount;
+			values[key] = GetIntValue(key) + amount;
 		}
 	}
 }

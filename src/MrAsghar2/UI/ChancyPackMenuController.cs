@@ -11,7 +11,7 @@ namespace MrAsghar2.UI
 
 		public void RefreshChancePackRelateds()
 		{
-			chancePackCountText.text = ((MrAsgharContext)context).playerPropertyService.GetItValue("chancePack").ToString();
+			chancePackCountText.text = ((MrAsgharContext)context).playerPropertyService.GetIntValue("chancePack").ToString();
 		}
 	}
 }

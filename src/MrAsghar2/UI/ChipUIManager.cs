@@ -29,7 +29,7 @@ namespace MrAsghar2.UI
         public void RefreshChipCount()
         {
             // A missing "pChip" value reads as 0, which shows the inactive look.
-            int count = asgharContext.playerPropertyService.GetItValue("pChip",0);
+            int count = asgharContext.playerPropertyService.GetIntValue("pChip",0);
             if(count <= 0)
             {
                 backLightObject.SetActive(false);

@@ -91,8 +91,8 @@ namespace MrAsghar2.UI
 		{
 			Debug.Log("Giving reward days " + days);
 
-			propertyService.AddItValue("coin", 300 * days);
-			saveLoadService.SaveProperty("coin", propertyService.GetItValue("coin"));
+			propertyService.AddIntValue("coin", 300 * days);
+			saveLoadService.SaveProperty("coin", propertyService.GetIntValue("coin"));
 
 			MainMenuUIContext.instance.mainMenuHUDManager.RefreshCoinCount();
 		}
@@ -242,40 +242,40 @@ namespace MrAsghar2.UI
 		/// </summary>
 		private void OnVerySmallCoinPackDone()
 		{
-			propertyService.AddItValue("coin", verySmallCoinPackAmount);
-			saveLoadService.SaveProperty("coin", propertyService.GetItValue("coin"));
+			propertyService.AddIntValue("coin", verySmallCoinPackAmount);
+			saveLoadService.SaveProperty("coin", propertyService.GetIntValue("coin"));
 
 			MainMenuUIContext.instance.mainMenuHUDManager.RefreshCoinCount();
 		}
 
 		private void OnSmallCoinPackDone()
 		{
-			propertyService.AddItValue("coin", smallCoinPackAmount);
-			saveLoadService.SaveProperty("coin", propertyService.GetItValue("coin"));
+			propertyService.AddIntValue("coin", smallCoinPackAmount);
+			saveLoadService.SaveProperty("coin", propertyService.GetIntValue("coin"));
 
 			MainMenuUIContext.instance.mainMenuHUDManager.RefreshCoinCount();
 		}
 
 		private void OnNormalCoinPackDone()
 		{
-			propertyService.AddItValue("coin", normalCoinPackAmount);
-			saveLoadService.SaveProperty("coin", propertyService.GetItValue("coin"));
+			propertyService.AddIntValue("coin", normalCoinPackAmount);
+			saveLoadService.SaveProperty("coin", propertyService.GetIntValue("coin"));
 
 			MainMenuUIContext.instance.mainMenuHUDManager.RefreshCoinCount();
 		}
 
 		private void OnLargeCoinPackDone()
 		{
-			propertyService.AddItValue("coin", largeCoinPackAmount);
-			saveLoadService.SaveProperty("coin", propertyService.GetItValue("coin"));
+			propertyService.AddIntValue("coin", largeCoinPackAmount);
+			saveLoadService.SaveProperty("coin", propertyService.GetIntValue("coin"));
 
 			MainMenuUIContext.instance.mainMenuHUDManager.RefreshCoinCount();
 		}
 
 		private void OnVeryLargeCoinPackDone()
 		{
-			propertyService.AddItValue("coin", veryLargeCoinPackAmount);
-			saveLoadService.SaveProperty("coin", propertyService.GetItValue("coin"));
+			propertyService.AddIntValue("coin", veryLargeCoinPackAmount);
+			saveLoadService.SaveProperty("coin", propertyService.GetIntValue("coin"));
 
 			MainMenuUIContext.instance.mainMenuHUDManager.RefreshCoinCount();
 		}
@@ -285,40 +285,40 @@ namespace MrAsghar2.UI
 		/// </summary>
 		private void OnVerySmallChancePackDone()
 		{
-			propertyService.AddItValue("chancePack", verySmallChancePackAmount);
-			saveLoadService.SaveProperty("chancePack", propertyService.GetItValue("chancePack"));
+			propertyService.AddIntValue("chancePack", verySmallChancePackAmount);
+			saveLoadService.SaveProperty("chancePack", propertyService.GetIntValue("chancePack"));
 
 			chancyPackController.RefreshChancePackRelateds();
 		}
 
 		private void OnSmallChancePackDone()
 		{
-			propertyService.AddItValue("chancePack", smallChancePackAmount);
-			saveLoadService.SaveProperty("chancePack", propertyService.GetItValue("chancePack"));
+			propertyService.AddIntValue("chancePack", smallChancePackAmount);
+			saveLoadService.SaveProperty("chancePack", propertyService.GetIntValue("chancePack"));
 
 			chancyPackController.RefreshChancePackRelateds();
 		}
 
 		private void OnNormalChancePackDone()
 		{
-			propertyService.AddItValue("chancePack", normalChancePackAmount);
-			saveLoadService.SaveProperty("chancePack", propertyService.GetItValue("chancePack"));
+			propertyService.AddIntValue("chancePack", normalChancePackAmount);
+			saveLoadService.SaveProperty("chancePack", propertyService.GetIntValue("chancePack"));
 
 			chancyPackController.RefreshChancePackRelateds();
 		}
 
 		private void OnLargeChancePackDone()
 		{
-			propertyService.AddItValue("chancePack", largeChancePackAmount);
-			saveLoadService.SaveProperty("chancePack", propertyService.GetItValue("chancePack"));
+			propertyService.AddIntValue("chancePack", largeChancePackAmount);
+			saveLoadService.SaveProperty("chancePack", propertyService.GetIntValue("chancePack"));
 
 			chancyPackController.RefreshChancePackRelateds();
 		}
 
 		private void OnVeryLargeChancePackDone()
 		{
-			propertyService.AddItValue("chancePack", veryLargeChancePackAmount);
-			saveLoadService.SaveProperty("chancePack", propertyService.GetItValue("chancePack"));
+			propertyService.AddIntValue("chancePack", veryLargeChancePackAmount);
+			saveLoadService.SaveProperty("chancePack", propertyService.GetIntValue("chancePack"));
 
 			chancyPackController.RefreshChancePackRelateds();
 		}

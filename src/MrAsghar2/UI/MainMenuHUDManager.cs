@@ -11,7 +11,7 @@ namespace MrAsghar2.UI
 
 		public void RefreshCoinCount()
 		{
-			coinCountText.text = ((MrAsgharContext)context).playerPropertyService.GetItValue("coin").ToString();
+			coinCountText.text = ((MrAsgharContext)context).playerPropertyService.GetIntValue("coin").ToString();
 		}
 	}
 }
